@@ -57,6 +57,8 @@ public class Unit : MonoBehaviour
         subtitleComponent.text = unitList.subtitles[Id];
         entering = true;
         leaving = false;
+        As.clip = paperFlowingIn;
+        As.Play();
     }
 
     // Update is called once per frame
@@ -70,10 +72,6 @@ public class Unit : MonoBehaviour
                 entering = false;
                 mouseOver.UpdateTransform(tr);
             }
-            // Restarts the clip every frame while entering.
-            As.clip = paperFlowingIn;
-            As.Play();
-            
         }
         if(leaving){
             tr.position = Vector3.MoveTowards(tr.position,spawner.leavePoint.position,speed * Time.deltaTime);
