@@ -39,8 +39,8 @@ public class People : MonoBehaviour
     /// Needs at least CLASS_AMOUNT entries, since AffectSociety indexes it by class.
     /// </summary>
     public bool[] isMission;
-    bool[] hasSupport; 
-    bool[] inTension;
+    bool[] hasSupport = new bool[CLASS_AMOUNT];
+    bool[] inTension = new bool[CLASS_AMOUNT];
     [System.Serializable]
     public class EventContainer{
         public int[] onTension;
@@ -120,6 +120,8 @@ public class People : MonoBehaviour
                 // call.
                 turnsToRevolution -- ;
             }
+            setHasSupport(peopleState[i] >= supportThreshold, i);
+            setInTension(peopleState[i]<tensionThreshold, i);
             peopleState[i]= Mathf.Clamp(peopleState[i],0,100);
         }
         if(!tension){
