@@ -15,7 +15,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object o) => o is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
-        public override string ToString() => $"({x}, {y}, {z})";
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
         /// <summary>Returns the target itself once it is within reach.</summary>

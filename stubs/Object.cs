@@ -52,12 +52,12 @@ namespace UnityEngine
         }
 
         /// <summary>Takes effect at the end of the frame, or after t seconds.</summary>
-        public static void Destroy(Object obj, float t = 0){
-            Engine.destroys.Add((obj as GameObject ?? ((Component)obj).gameObject, Time.time + t));
+        public static void Destroy(GameObject obj, float t = 0){
+            Engine.destroys.Add((obj, Time.time + t));
         }
 
-        public static void DontDestroyOnLoad(Object target){
-            (target as GameObject ?? ((Component)target).gameObject).keep = true;
+        public static void DontDestroyOnLoad(GameObject target){
+            target.keep = true;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Component =>

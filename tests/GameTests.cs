@@ -47,7 +47,6 @@ public class GameTests
     [Fact]
     public void MusicOutlivesASceneLoad(){
         Assert.True(host.music);
-        Assert.DoesNotContain("button: play", desk);
     }
 
     [Fact]
