@@ -28,7 +28,7 @@ public class GameManager : MonoBehaviour
     public static void GameOver(){
         gameOver = true;
         Debug.Log("U ded");
-        // The forced card becomes the next spawned unit, and any later forceNext replaces it.
+        // The forced card becomes the next spawned unit, and forceNext keeps it over later cards.
         spawner.forceNext(unitList.gameOver);
     }
     public static void GetFired(){

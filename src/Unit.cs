@@ -158,7 +158,7 @@ public class Unit : MonoBehaviour
                     spawner.forceNext(unitList.thirdCard);
             }
         }
-        // Overrides any forced card set above, because the later forceNext wins.
+        // Overrides any forced card set above, because the later forceNext wins, save an ending card.
         if(Id == unitList.startingCard){
             spawner.forceNext(unitList.secondCard);
             

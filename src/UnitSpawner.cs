@@ -63,6 +63,10 @@ public class UnitSpawner : MonoBehaviour
 
     
     public void forceNext(int i){
+        // Once the game is over, its ending card stays forced over any later card.
+        if(GameManager.gameOver && (nextIdForced == unitList.gameOver || nextIdForced == unitList.fired || nextIdForced == unitList.win)){
+            return;
+        }
         nextIdForced = i;
     }
 

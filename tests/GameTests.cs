@@ -148,6 +148,7 @@ public class GameTests
     public void BinningABirthdayCardGetsTheCensorFiredAndTheNextBinOpensTheCredits(){
         var list = Game<UnitList>();
         Bring(list.birthday);
+        Game<People>().Q3 = Game<People>().support - 1; // a threshold card due on the same turn
         Bin();
         Assert.Equal(list.fired, Card().Id);
         Assert.Contains("-- scene 2\n", Bin());
