@@ -8,7 +8,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEditor;
 
 public partial class Host
 {
@@ -20,14 +19,14 @@ public partial class Host
         var host = new Host();
         Console.Write(host.Screen());
         string line;
-        while(EditorApplication.isPlaying && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+        while(Application.isPlaying && (line = Console.ReadLine()) != null && line.Trim() != "quit")
             Console.Write(host.Do(line));
     }
 
     /// <summary>Opens the menu, scene 0, as Unity does at start.</summary>
     public Host(){
         Engine.buildScene = Build;
-        EditorApplication.isPlaying = true;
+        Application.isPlaying = true;
         SceneManager.LoadScene(0);
         Engine.Frame(0);
     }

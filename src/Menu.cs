@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 
 public class menu : MonoBehaviour
 {
@@ -10,8 +12,12 @@ public class menu : MonoBehaviour
     }
 
     public void exit(){
-        // Only exists inside the editor; a player build cannot compile this line.
+        // The editor leaves play mode; a player build quits.
+#if UNITY_EDITOR
         EditorApplication.isPlaying = false;
+#else
+        Application.Quit();
+#endif
     }
 
 }

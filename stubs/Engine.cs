@@ -93,6 +93,16 @@ namespace UnityEngine
             return new Vector3(d.x * 100 + 640, d.y * 100 + 360, d.z);
         }
     }
+
+    public static class Application
+    {
+        /// <summary>Cleared by Quit, which ends the host's loop.</summary>
+        public static bool isPlaying = true;
+
+        public static void Quit(){
+            isPlaying = false;
+        }
+    }
 }
 
 namespace UnityEngine.SceneManagement
@@ -103,14 +113,5 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex){
             Engine.sceneToLoad = sceneBuildIndex;
         }
-    }
-}
-
-namespace UnityEditor
-{
-    public static class EditorApplication
-    {
-        /// <summary>Set to false, it ends the host's loop.</summary>
-        public static bool isPlaying = true;
     }
 }

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using UnityEditor;
 using UnityEngine;
 using Xunit;
 
@@ -56,7 +55,7 @@ public class GameTests
         Assert.StartsWith("-- scene 2\n", host.Do("click credits"));
         Assert.StartsWith("-- scene 0\n", host.Do("click menu"));
         host.Do("click exit");
-        Assert.False(EditorApplication.isPlaying);
+        Assert.False(Application.isPlaying);
     }
 
     [Fact]
