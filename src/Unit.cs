@@ -119,12 +119,11 @@ public class Unit : MonoBehaviour
                 spawner.removeUnit(unitList.removeOnCensor[Id]);
             }
             people.AffectSociety(unitList.effects[Id].censorEffect);
-            As.clip = crumple;
-            As.Play();
+            // Played on an object of its own, as hiding this one would stop its AudioSource.
+            AudioSource.PlayClipAtPoint(crumple,Camera.main.transform.position);
             GoAway();
             
-            // Delay gives the crumple sound time to play, while hiding the object removes it from
-            // view at once.
+            // Hiding the object removes it from view at once.
             Destroy(gameObject,1.5f);
             background.SetActive(false);            
         }

@@ -17,6 +17,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public void Play() => Console.WriteLine("sound: " + clip?.name);
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => Console.WriteLine("sound: " + clip?.name);
     }
 
     public class Collider2D : Component
