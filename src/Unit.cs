@@ -87,6 +87,8 @@ public class Unit : MonoBehaviour
         }else{
             passed = true;
             leaving = true;
+            // The stamp looks for the "Unit" tag, so the leaving card gives it up to the next one.
+            gameObject.tag = "Untagged";
             // -1 in the add and remove tables means no change.
             if(unitList.addOnPass[Id]!=-1){
                 spawner.addUnit(unitList.addOnPass[Id]);
