@@ -13,8 +13,8 @@ public class UnitList : MonoBehaviour
         /// <summary>
         /// Effects apply per class in PeopleTypes order.
         /// </summary>
-        public int[] passEffect = new int[6];
-        public int[] censorEffect = new int[6];
+        public int[] passEffect = new int[People.CLASS_AMOUNT];
+        public int[] censorEffect = new int[People.CLASS_AMOUNT];
     }
     public ArrayContainer[] effects;
     public bool[] incancellable;
