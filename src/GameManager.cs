@@ -60,8 +60,7 @@ public class GameManager : MonoBehaviour
     }
 
     public void tutorial(){
-        int b = unitList.secondCard;
-        spawner.forceNext(b);
+        spawner.forceNext(unitList.secondCard);
     }
 
     public void Credits(){

@@ -49,8 +49,7 @@ public class People : MonoBehaviour
     public EventContainer[] events;
 
     public int getPeopleState(int type){
-        var value = peopleState[type];
-        return value;
+        return peopleState[type];
     }
     /// <summary>
     /// Adds or removes the class's onSupport cards only when the state actually changes.

@@ -11,8 +11,6 @@ public class SliderController : MonoBehaviour
     void Update()
     {
         slider.value = people.peopleState[peopleType];
-        // Computed but never used.
-        float t = slider.value/100.0f;
 
         
     }
