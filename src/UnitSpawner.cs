@@ -32,7 +32,7 @@ public class UnitSpawner : MonoBehaviour
             nextIdForced = -1;
         }else{
             // Throws if the pool is empty and nothing is forced.
-            int index = UnityEngine.Random.Range(0,availablePool.Count);
+            int index = Random.Range(0,availablePool.Count);
             unitId = (int)availablePool[index];
         }
         GameObject prefab;
